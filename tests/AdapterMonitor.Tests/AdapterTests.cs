@@ -50,8 +50,10 @@ namespace AdapterMonitor.Tests
             usb.GetContextMenu().Items[2].PerformClick();
             Assert.Equal("Enable Notifications", program.ToolBar("toolStripNotify").Text);
             program.Change("|Connected|HomeNet|", "|Disconnected|HomeNet|");
-            program.Change("|AP|Disconnected|", "|AP|Connected|");
             Assert.True(Pump(() => program.Cell(UsbGuid, ColHeaderId.Col_Connection_Status) == "Disconnected"));
+            Assert.Empty(Balloons());
+            program.Change("|AP|Disconnected|", "|AP|Connected|");
+            Assert.True(Pump(() => program.Cell(CardBusGuid, ColHeaderId.Col_Connection_Status) == "Connected"));
             Assert.Equal(new[] { "Wireless CardBus Adapter\nConnected to OfficeAP" }, Balloons());
         }
 

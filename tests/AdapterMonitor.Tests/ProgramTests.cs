@@ -45,5 +45,21 @@ namespace AdapterMonitor.Tests
             Assert.True(secondCopyFound);
             Assert.Equal(2, rows);
         }
+    
+        [Fact]
+        public void CloseHidesTheWindowAndTheTrayMenuOpensItAndTheAboutWindow()
+        {
+            TestProgram program = new TestProgram();
+            program.Menu("fileToolStripMenuItem", "closeToolStripMenuItem").PerformClick();
+            Assert.False(program.Form.Visible);
+            Assert.False(program.Form.IsDisposed);
+
+            program.TrayItem("Open Adapter Monitor").PerformClick();
+            Assert.True(program.Form.Visible);
+
+            OpenForms("About").ForEach(about => about.Close());
+            program.TrayItem("About").PerformClick();
+            Assert.Single(OpenForms("AdapterMonitor.About"), about => about.Visible && about.Text == "About Wireless Adapter Monitor");
+        }
     }
 }
