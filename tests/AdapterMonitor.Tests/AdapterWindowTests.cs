@@ -59,6 +59,7 @@ namespace AdapterMonitor.Tests
             Assert.Equal(EXView.List, next.List.ExView);
             Assert.Equal(210, next.List.Columns[1].Width);
             AssertViewChecked(next, "List");
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Pritebex\adapterListView", false);
         }
 
         [Fact]

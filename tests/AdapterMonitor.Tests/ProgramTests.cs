@@ -47,7 +47,7 @@ namespace AdapterMonitor.Tests
         }
     
         [Fact]
-        public void CloseHidesTheWindowAndTheTrayMenuOpensItAndTheAboutWindow()
+        public void CloseHidesTheWindowAndTheTrayMenuOpensItHelpAndTheAboutWindow()
         {
             TestProgram program = new TestProgram();
             program.Menu("fileToolStripMenuItem", "closeToolStripMenuItem").PerformClick();
@@ -56,6 +56,10 @@ namespace AdapterMonitor.Tests
 
             program.TrayItem("Open Adapter Monitor").PerformClick();
             Assert.True(program.Form.Visible);
+
+            // Help has no viewer under mono; it must still find its file without failing.
+            program.TrayItem("Help").PerformClick();
+            program.Menu("helpToolStripMenuItem", "aboutToolStripMenuItem").PerformClick();
 
             OpenForms("About").ForEach(about => about.Close());
             program.TrayItem("About").PerformClick();
