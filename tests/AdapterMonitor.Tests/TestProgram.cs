@@ -138,7 +138,7 @@ namespace AdapterMonitor.Tests
         }
 
         /// <summary>
-        /// Runs the action, answering each message box it shows; returns their texts.
+        /// Runs the action, answering each message box it shows; returns their captions.
         /// </summary>
         public static List<string> Answer(DialogResult answer, Action action)
         {
@@ -148,7 +148,7 @@ namespace AdapterMonitor.Tests
             {
                 foreach (Form box in OpenForms("MessageBox"))
                 {
-                    shown.Add(box.Text + "|" + box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box));
+                    shown.Add(box.Text);
                     box.DialogResult = answer;
                 }
             };
