@@ -394,13 +394,15 @@ namespace AdapterMonitor
         {
             //keep the form instance
             _frmMainGui = frmMainGui;
-            // Adapters added before a form is registered only get the form's handlers here.
+            // Register Gui notifications to tray, once, whether or not an adapter is present
+            this.TrayMessage += new TrayIconEventHandler(_frmMainGui.OnTrayMessage);
+            // Adapters added before a form is registered get the form's adapter handlers here.
             // Adapters added later get them through RegisterAdapterNotifications.
             IList<Guid> adapterIDs = _adapters.Keys;
             foreach (Guid adapterID in adapterIDs)
             {
                 Adapter adapter = _adapters[adapterID];
-                // Register Gui notifications to tray
+                // Register Gui notifications to adapter
                 RegisterGUINotifications(ref adapter);
             }
             //process adapter arrival event
@@ -408,7 +410,7 @@ namespace AdapterMonitor
         }
 
         /// <summary>
-        /// Register notification for tray and adapters
+        /// Register Gui notifications to one adapter
         /// </summary>
         /// <param name="adapter"></param>
         private void RegisterGUINotifications(ref Adapter adapter)
@@ -417,8 +419,6 @@ namespace AdapterMonitor
             // is a no-op for adapters found during construction.
             if (adapter != null && _frmMainGui != null)
             {
-                // Register Gui notifications to tray
-                this.TrayMessage += new TrayIconEventHandler(_frmMainGui.OnTrayMessage);
                 // Register Gui notifications to adapters
                 adapter.AdapterAddRemove += new AdapterAddRemoveEventHandler(_frmMainGui.OnAdapterAddRemove);
                 adapter.AdapterConnect += new AdpaterConnectEventHandler(_frmMainGui.OnAdapterConnect);

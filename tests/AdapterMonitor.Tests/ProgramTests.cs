@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DCAppLib;
 using Xunit;
@@ -14,27 +15,39 @@ namespace AdapterMonitor.Tests
     public class ProgramTests
     {
         [Fact]
-        public void StartsHiddenWithNoGuiAndASecondStartShowsTheWindowUntilExit()
+        public void StartsHiddenWithNoGuiASecondStartAndTheTrayWithNoAdapterShowTheWindowUntilExit()
         {
-            Environment.SetEnvironmentVariable("DCWLAN_FILE", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "adapters.txt"));
-            bool hiddenAtStart = false, secondCopyFound = false;
+            // No adapter until the tray has opened the window; then the sample's two arrive.
+            string deviceFile = Path.Combine(Folder, Guid.NewGuid() + ".txt");
+            File.WriteAllText(deviceFile, "");
+            Environment.SetEnvironmentVariable("DCWLAN_FILE", deviceFile);
+            bool hiddenAtStart = false, secondCopyFound = false, trayTried = false, openedByTray = false;
             int rows = 0;
             // Windows of other tests are left out.
             var others = OpenForms("FrmAdapterList");
             Timer check = new Timer { Interval = 200 };
             check.Tick += delegate
             {
+                // The window is listed once it has been shown.
+                Form form = OpenForms("FrmAdapterList").Except(others).SingleOrDefault();
                 if (!secondCopyFound)
                 {
-                    hiddenAtStart = !OpenForms("FrmAdapterList").Except(others).Any(form => form.Visible);
+                    hiddenAtStart = form == null;
                     secondCopyFound = new ProcessSingletonManager("Pritebexadapter" + "Monitor", new Form()).CheckProcessInstanceExists(true);
                 }
-                Form shown = OpenForms("FrmAdapterList").Except(others).FirstOrDefault(form => form.Visible);
-                if (shown != null)
+                else if (form != null && !trayTried)
+                {
+                    trayTried = true;
+                    ((ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["fileToolStripMenuItem"]).DropDownItems["closeToolStripMenuItem"]).PerformClick();
+                    AdapterTrayIcon tray = (AdapterTrayIcon)typeof(FrmAdapterList).GetField("_trayIcon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    tray.ContextMenu.MenuItems.Cast<MenuItem>().First(item => item.Text == "Open Adapter Monitor").PerformClick();
+                    openedByTray = form.Visible;
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "adapters.txt"), deviceFile, true);
+                }
+                else if (trayTried && (rows = ((ListView)form.Controls.Find("adapterListView", true)[0]).Items.Count) == 2)
                 {
                     check.Stop();
-                    rows = ((ListView)shown.Controls.Find("adapterListView", true)[0]).Items.Count;
-                    ((ToolStripMenuItem)((ToolStripMenuItem)shown.MainMenuStrip.Items["fileToolStripMenuItem"]).DropDownItems["exitToolStripMenuItem"]).PerformClick();
+                    ((ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["fileToolStripMenuItem"]).DropDownItems["exitToolStripMenuItem"]).PerformClick();
                 }
             };
             check.Start();
@@ -42,6 +55,7 @@ namespace AdapterMonitor.Tests
             typeof(FrmAdapterList).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "-nogui" } });
 
             Assert.True(hiddenAtStart);
+            Assert.True(openedByTray);
             Assert.True(secondCopyFound);
             Assert.Equal(2, rows);
         }
@@ -56,6 +70,8 @@ namespace AdapterMonitor.Tests
 
             program.TrayItem("Open Adapter Monitor").PerformClick();
             Assert.True(program.Form.Visible);
+            // With two adapters, each tray item still reaches the window once.
+            Assert.Single(program.Tray.TrayMessage.GetInvocationList(), handler => handler.Target == program.Form);
 
             // Help has no viewer under mono; it must still find its file without failing.
             program.TrayItem("Help").PerformClick();
