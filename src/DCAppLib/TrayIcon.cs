@@ -28,6 +28,16 @@ namespace DCAppLib
         private NotifyIcon _notifyIcon = new NotifyIcon();
 
         /// <summary>
+        /// Takes the icon out of the tray when the process ends.
+        /// </summary>
+        public TrayIcon()
+        {
+            // The icon leaves the tray as the process ends. Left to its finalizer, it would be
+            // removed after Windows Forms has closed its display connection, and fail there.
+            AppDomain.CurrentDomain.ProcessExit += delegate { _notifyIcon.Dispose(); };
+        }
+
+        /// <summary>
         /// Tooltip text, cut to the length a tray tooltip holds.
         /// </summary>
         public string Text
