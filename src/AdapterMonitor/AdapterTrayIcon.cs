@@ -405,8 +405,11 @@ namespace AdapterMonitor
                 // Register Gui notifications to adapter
                 RegisterGUINotifications(ref adapter);
             }
-            //process adapter arrival event
-            _adapterMngr.BroadcastEvent += new DCEventHandler(_frmMainGui.AdapterManagerNotification);
+            //process adapter arrival event; there is no manager when the constructor failed to get one
+            if (_adapterMngr != null)
+            {
+                _adapterMngr.BroadcastEvent += new DCEventHandler(_frmMainGui.AdapterManagerNotification);
+            }
         }
 
         /// <summary>
@@ -459,7 +462,7 @@ namespace AdapterMonitor
                 if (newMenu != null && newMenu.Length > 0)
                 {
                     // The submenu's Name is the device name. RemoveAdapter later finds it by that
-                    // name with a search of all child menus.
+                    // name with a search of all child menus, and tells it by its Tag.
                     string tmp = _adapters[id].Device.name;
                     MenuItem sub = new MenuItem(tmp, new EventHandler(this.OnStartACU));
                     sub.Name = tmp;
@@ -477,11 +480,12 @@ namespace AdapterMonitor
             if (_adapters.ContainsKey(id))
             {
                 // Remove from list
+                Adapter removed = _adapters[id];
                 _adapters.Remove(id);
                 // Remove from Tray menu
-                MenuItem[] newMenu = this.ContextMenu.MenuItems.Find(adapter.name, true);
-                // Only the first item whose Name equals the adapter name is removed. Disposing a
-                // MenuItem also detaches it from its parent menu.
+                MenuItem[] newMenu = Array.FindAll(this.ContextMenu.MenuItems.Find(adapter.name, true), item => item.Tag == removed);
+                // Two adapters may share a device name, so only the item tagged with this adapter
+                // is removed. Disposing a MenuItem also detaches it from its parent menu.
                 if (newMenu != null && newMenu.Length > 0)
                 {
                     // Remove sub menu
@@ -537,7 +541,8 @@ namespace AdapterMonitor
         public void OnIconMessage(object sender, AdapterIconEventArgs e)
         {
             AdapterIcon aIcon = (AdapterIcon)sender;
-            Adapter adapter = _adapters[aIcon.Adapter.guid];
+            // GetAdapter gives null for an adapter already removed, whose menu may still be open.
+            Adapter adapter = GetAdapter(aIcon.Adapter.guid);
             if (adapter == null)
             {
                 return;

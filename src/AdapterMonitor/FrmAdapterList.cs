@@ -463,6 +463,8 @@ namespace AdapterMonitor
                 // A start failure is shown to the user and returns false; it is not traced.
                 MessageBox.Show(ex.Message);
             }
+            // Only the handle is released; the utility keeps running.
+            newProcess.Dispose();
 
             return ret;
         }
@@ -491,6 +493,10 @@ namespace AdapterMonitor
             catch (Exception ex)
             {
                 DCTrace.TRACE(ex);
+            }
+            finally
+            {
+                registry?.Close();
             }
 
             // A missing key returns "" with no separator; otherwise one is appended, so an
@@ -768,9 +774,10 @@ namespace AdapterMonitor
 
             if (m.Msg == WM_ENDSESSION)
             {
-                // This can occur only after the FormClosing message at logoff.
-                if (lpar == ENDSESSION_CLOSEAPP ||
-                    lpar == ENDSESSION_LOGOFF)
+                // This can occur only after the FormClosing message at logoff. WParam is zero when
+                // another application cancelled the logoff, and the session goes on.
+                if (m.WParam != IntPtr.Zero && (lpar == ENDSESSION_CLOSEAPP ||
+                    lpar == ENDSESSION_LOGOFF))
                 {
                     DCTrace.TRACE(TR_LVL.DBG2, "endsession event. command: lpar:" + lpar + " wpar:" + m.WParam.ToInt64());
                     Application.Exit();
