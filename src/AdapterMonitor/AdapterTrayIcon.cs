@@ -569,7 +569,7 @@ namespace AdapterMonitor
                             // whether AP-mode configuration starts. Nothing starts when the radio
                             // was turned off.
                             if (wlanIntf.radios[0].state == DCRadioState.DCRadioState_On
-                                && (adapter.Device).type == DCMode.DCMode_AP)
+                                && adapter.Device.type == DCMode.DCMode_AP)
                             {
                                 // Start profile(AP mode only) manager
                                 adapter.ActivateAPConfig();
@@ -646,10 +646,9 @@ namespace AdapterMonitor
 
         public void AdapterManagerNotification(object sender, DCEventArgs e)
         {
-            DCEventType tmpEvent = e.type;
             // Only arrivals are handled here; removals reach the tray through each adapter's
             // AdapterAddRemove event.
-            switch (tmpEvent)
+            switch (e.type)
             {
                 case DCEventType.DCEventType_AdapterArrival:
                     {

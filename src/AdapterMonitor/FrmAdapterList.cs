@@ -763,10 +763,7 @@ namespace AdapterMonitor
         // Use WndProc to handle the ENDSESSION event
         protected override void WndProc(ref Message m)
         {
-            long lpar;
-
-            IntPtr hint = m.LParam;
-            lpar = hint.ToInt64();
+            long lpar = m.LParam.ToInt64();
             // On a 32-bit process LParam is sign-extended, so ENDSESSION_LOGOFF arrives as
             // -2147483648; negating it gives 2147483648, which equals 0x80000000 and matches the
             // constant. On 64-bit the value is already positive and passes through unchanged.
