@@ -385,12 +385,12 @@ namespace AdapterMonitor
             }
         }
 
-        private void RemoveAdapterIcon(DCAdapter adapterIcon)
+        private void RemoveAdapterIcon(DCAdapter adapter)
         {
-            adapterListView.RemoveRow(adapterIcon);
+            adapterListView.RemoveRow(adapter);
             // The row is removed before the map entry; SortedList.Remove on an absent guid does
             // nothing.
-            _adapterIcon.Remove(adapterIcon.guid);
+            _adapterIcon.Remove(adapter.guid);
         }
 
         private void AddViewMenu()
